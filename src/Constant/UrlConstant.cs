@@ -1,3 +1,5 @@
+using System;
+
 namespace FenlaTro.Collector.Constant
 {
   /// <summary>
@@ -7,9 +9,9 @@ namespace FenlaTro.Collector.Constant
   public class UrlConstant
     {
         /// <summary>
-        /// 跟接口
+        /// 跟接口 (the setting COLLECTOR_API_URL when it is set)
         /// </summary>
-        public static string url = "http://203.0.113.10:80/api/";
+        public static string url = Environment.GetEnvironmentVariable("COLLECTOR_API_URL") ?? "http://203.0.113.10:80/api/";
         /// <summary>
         /// 账号
         /// </summary>

@@ -1,7 +1,5 @@
 using HandyControl.Controls;
 using Newtonsoft.Json;
-using Prism.Ioc;
-using Prism.Regions;
 using SqlSugar;
 using SqlSugar.IOC;
 using System;

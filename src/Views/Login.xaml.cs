@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using FenlaTro.Collector.Common;
 using FenlaTro.Collector.Constant;
 using FenlaTro.Collector.Model;
-using HandyControl.Properties.Langs;
+using FenlaTro.Collector.Models;
 using FenlaTro.Collector.Service;
 using Newtonsoft.Json;
 using Questionnaire.Model.Dto;
@@ -56,7 +56,7 @@ namespace FenlaTro.Collector.Views
             // An empty response ends the attempt with no message.
             if (!res.Equals(""))
             {
-                var result = JsonConvert.DeserializeObject<BaseEntity<LoginDto>>(res);
+                var result = JsonConvert.DeserializeObject<BaseEntity<AccountToken>>(res);
                 // A null Data means the login was rejected, and the server message is shown.
                 if (result.Data != null)
                 {
