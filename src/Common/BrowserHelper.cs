@@ -184,8 +184,7 @@ namespace FenlaTro.Collector.Common
         }
 
         /// <summary>
-        /// Percent-encodes every UTF-8 byte, letters included. Bytes below 16 give a single hex
-        /// digit ("%a" rather than "%0a").
+        /// Percent-encodes every UTF-8 byte, letters included, always with two hex digits ("%0a").
         /// </summary>
         public static string UrlEncode(string str)
         {
@@ -193,7 +192,7 @@ namespace FenlaTro.Collector.Common
             byte[] bytes = Encoding.UTF8.GetBytes(str);
             for (int i = 0; i < bytes.Length; i++)
             {
-                strBuilder.Append("%" + Convert.ToString(bytes[i], 16));
+                strBuilder.Append("%" + bytes[i].ToString("x2"));
             }
             return strBuilder.ToString();
         }

@@ -88,13 +88,12 @@ namespace FenlaTro.Collector.Common
             }
 
             int num2 = int.Parse(days2);
-            // Spaces are dropped, so "3 hours ago" gives "hoursago"; singular "hour ago" is not
-            // matched and becomes 9 hours ago.
-            if (days1.Equals("hoursago"))
+            // Spaces are dropped, so "3 hours ago" gives "hoursago" and "1 hour ago" "hourago".
+            if (days1.Equals("hoursago") || days1.Equals("hourago"))
             {
                 return now.AddHours(-num2);
             }
-            else if (days1.Equals("minutesago"))
+            else if (days1.Equals("minutesago") || days1.Equals("minuteago"))
             {
                 return now.AddMinutes(-num2);
             }
