@@ -97,7 +97,7 @@ namespace FenlaTro.Collector.Common
                     else
                     {
                         //未找到可用IE，跳转ie官方下载网址
-                        OpenDefaultBrowserUrl("http://windows.microsoft.com/zh-cn/internet-explorer/download-ie");
+                        Process.Start("explorer.exe", "http://windows.microsoft.com/zh-cn/internet-explorer/download-ie");
                     }
                 }
                 catch (Exception ex)
@@ -116,7 +116,7 @@ namespace FenlaTro.Collector.Common
             {
                 // The default http handler command is usually a quoted exe path followed by
                 // arguments.
-                RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command\");
+                using RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command\");
                 if (key != null)
                 {
                     string s = key.GetValue("").ToString();
@@ -162,7 +162,8 @@ namespace FenlaTro.Collector.Common
                 if (IntPtr.Size == 4)
                 { regPath = @"SOFTWARE\Mozilla\Mozilla Firefox"; }
 
-                if (Registry.LocalMachine.OpenSubKey(regPath) is object)
+                using RegistryKey firefoxKey = Registry.LocalMachine.OpenSubKey(regPath);
+                if (firefoxKey is object)
                 {
                     if (Process.Start("firefox.exe", url) is null)
                     {

@@ -8,9 +8,8 @@ namespace FenlaTro.Collector.Common
         public static DateTime TwitterTime(string time)
         {
 
-            // Drops the "T" and ".000Z" and parses the result as local time, so the UTC offset is
-            // not applied.
-            return  DateTime.Parse(time.Replace("T", " ").Replace(".000Z", "")); 
+            // Drops the "T" and ".000Z", parses the UTC time and converts it to local time.
+            return  DateTime.Parse(time.Replace("T", " ").Replace(".000Z", "")).ToLocalTime(); 
         }
         public static DateTime FacebookTime(string time)
         {
@@ -53,11 +52,11 @@ namespace FenlaTro.Collector.Common
             {
                 return now.AddDays(-num2);
             }
-            else if (days1.Equals("mins"))
+            else if (days1.Equals("mins") || days1.Equals("min"))
             {
                 return now.AddMinutes(-num2);
             }
-            else if (days1.Equals("hrs"))
+            else if (days1.Equals("hrs") || days1.Equals("hr"))
             {
                 return now.AddHours(-num2);
             }
@@ -96,6 +95,10 @@ namespace FenlaTro.Collector.Common
             else if (days1.Equals("minutesago") || days1.Equals("minuteago"))
             {
                 return now.AddMinutes(-num2);
+            }
+            else if (days1.Equals("daysago") || days1.Equals("dayago"))
+            {
+                return now.AddDays(-num2);
             }
             return now.AddHours(-9);
         }

@@ -72,7 +72,7 @@ namespace FenlaTro.Collector.Reptile
                 request.Timeout = 6000;
 
                 //响应
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 
                 //获取百度翻译
                 Stream myResponseStream = response.GetResponseStream();

@@ -102,7 +102,7 @@ namespace FenlaTro.Collector.Views
             }
             catch (Exception ex)
             {
-                Growl.WarningGlobal("您没有选中需要标记的行.");
+                Growl.WarningGlobal(dg_filter.SelectedItems.Count == 0 ? "您没有选中需要标记的行." : ex.Message);
             }
         }
     }

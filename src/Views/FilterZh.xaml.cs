@@ -34,7 +34,7 @@ namespace FenlaTro.Collector.Views
         }
 
         /// <summary>
-        /// Errors from the query are swallowed and the grid keeps its previous contents.
+        /// Errors from the query are shown and the grid keeps its previous contents.
         /// </summary>
         private void Button_Click_filter(object sender, RoutedEventArgs e)
         {
@@ -42,7 +42,10 @@ namespace FenlaTro.Collector.Views
             {
                 dg_filter.ItemsSource = new SurveyInfoService().GetChAll(tb_filter1.Text.Trim(), tb_filter2.Text.Trim(), tb_filter3.Text.Trim());
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Growl.Error(ex.Message, "");
+            }
            
         }
 
@@ -71,8 +74,8 @@ namespace FenlaTro.Collector.Views
         }
 
         /// <summary>
-        /// Marks selected rows with State 1 in one update and reloads with empty filters; any
-        /// exception shows the no-selection warning.
+        /// Marks selected rows with State 1 in one update and reloads with empty filters; with no
+        /// row selected the no-selection warning is shown, else the error.
         /// </summary>
         private void Button_Click_State(object sender, RoutedEventArgs e)
         {
@@ -95,7 +98,7 @@ namespace FenlaTro.Collector.Views
             }
             catch (Exception ex)
             {
-                Growl.WarningGlobal("您没有选中需要标记的行.");
+                Growl.WarningGlobal(dg_filter.SelectedItems.Count == 0 ? "您没有选中需要标记的行." : ex.Message);
             }
         }
     }

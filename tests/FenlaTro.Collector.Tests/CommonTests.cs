@@ -26,6 +26,7 @@ namespace FenlaTro.Collector.Tests
             AssertAgo(TimeSpan.FromDays(2), DateTimeUtils.FacebookTime("2d"));
             AssertAgo(TimeSpan.FromMinutes(30), DateTimeUtils.FacebookTime("30 mins"));
             AssertAgo(TimeSpan.FromHours(3), DateTimeUtils.FacebookTime("3 hrs"));
+            AssertAgo(TimeSpan.FromHours(1), DateTimeUtils.FacebookTime("1 hr"));
             AssertAgo(TimeSpan.FromHours(9), DateTimeUtils.FacebookTime("Just now"));
             AssertAgo(TimeSpan.FromHours(9), DateTimeUtils.FacebookTime("1h 30m"));
         }
@@ -38,13 +39,25 @@ namespace FenlaTro.Collector.Tests
             AssertAgo(TimeSpan.FromMinutes(20), DateTimeUtils.RedditTime("20 minutes ago"));
             AssertAgo(TimeSpan.FromMinutes(1), DateTimeUtils.RedditTime("1 minute ago"));
             AssertAgo(TimeSpan.FromHours(9), DateTimeUtils.RedditTime("just now"));
-            AssertAgo(TimeSpan.FromHours(9), DateTimeUtils.RedditTime("2 days ago"));
+            AssertAgo(TimeSpan.FromDays(2), DateTimeUtils.RedditTime("2 days ago"));
+            AssertAgo(TimeSpan.FromDays(1), DateTimeUtils.RedditTime("1 day ago"));
         }
 
         [Fact]
-        public void TwitterTimeDropsTheIsoMarkers()
+        public void TwitterTimeConvertsUtcToLocalTime()
         {
-            Assert.Equal(new DateTime(2026, 12, 13, 8, 30, 15), DateTimeUtils.TwitterTime("2026-12-13T08:30:15.000Z"));
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                Assert.Equal(new DateTime(2026, 12, 13, 16, 30, 15), DateTimeUtils.TwitterTime("2026-12-13T08:30:15.000Z"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]
